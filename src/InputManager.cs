@@ -51,7 +51,7 @@ public class InputManager : MonoBehaviour
     public void HandleAllinputs(){
         HandleMOvementInput();
         HandleSprintingInput();
-       
+        HandleJumpingInput();
 
     }
 
