@@ -32,7 +32,7 @@ public class AnimatorManager : MonoBehaviour
         {
             snappedHorizontal = 0.5f;
         }
-        else if(horizontalMovement > 0.55f)
+        else if(horizontalMovement >= 0.55f)
         {
             snappedHorizontal = 1;
         }
@@ -40,7 +40,7 @@ public class AnimatorManager : MonoBehaviour
         {
             snappedHorizontal = -0.5f;
         }
-        else if(horizontalMovement < -0.55f)
+        else if(horizontalMovement <= -0.55f)
         {
             snappedHorizontal = -1;
         }
@@ -53,7 +53,7 @@ public class AnimatorManager : MonoBehaviour
         {
             snappedVetical = 0.5f;
         }
-        else if(verticalMovement > 0.55f)
+        else if(verticalMovement >= 0.55f)
         {
             snappedVetical = 1;
         }
@@ -61,7 +61,7 @@ public class AnimatorManager : MonoBehaviour
         {
             snappedVetical = -0.5f;
         }
-        else if(verticalMovement < -0.55f)
+        else if(verticalMovement <= -0.55f)
         {
             snappedVetical = -1;
         }

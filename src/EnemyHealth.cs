@@ -26,8 +26,8 @@ public class EnemyHealth : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Destroyed only at exactly 0, which works because 200 is a multiple of 50.
-        if(Health == 0)
+        // Destroyed at 0 or below, as two bullets in one step can take it past 0.
+        if(Health <= 0)
         {
             Destroy(gameObject);
         }

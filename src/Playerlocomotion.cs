@@ -82,9 +82,9 @@ public class Playerlocomotion : MonoBehaviour
        
         moveDirection = cameraObject.forward * InputManager.verticalnput;
         moveDirection += cameraObject.right * InputManager.horizontalInput;
-        moveDirection.Normalize();
         // Flattened so the camera pitch does not push the player into or off the ground.
         moveDirection.y = 0;
+        moveDirection.Normalize();
 
        // Sprint speed is 7. Otherwise it is 5 at a moveAmount of 0.5 or more, and 1.5 below that.
        if(isSprinting)
@@ -158,7 +158,7 @@ public class Playerlocomotion : MonoBehaviour
 
        
 
-        if(Physics.SphereCast(rayCastOrigin, 0.2f, -Vector3.up, out hit, groundLayer))
+        if(Physics.SphereCast(rayCastOrigin, 0.2f, -Vector3.up, out hit, rayCastHeightOffSet, groundLayer))
         {
             // Landing plays only on the air-to-ground transition.
             if(!isGrounded && !playerManager.isInteracting){

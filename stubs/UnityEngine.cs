@@ -160,11 +160,11 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>Casts against the floor at y = 0, the only ground there is.</summary>
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        /// <summary>Casts against the floor at y = 0, the only ground there is, on layer 0.</summary>
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
-            return direction.y < 0 && origin.y - radius <= maxDistance;
+            return (layerMask & 1) != 0 && direction.y < 0 && origin.y - radius <= maxDistance;
         }
     }
 

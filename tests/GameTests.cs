@@ -81,6 +81,9 @@ public class GameTests
         Assert.Equal("Empty", Of<Animator>("Player").state);
         Assert.False(Of<PlayerManager>("Player").isInteracting);
         Assert.True(player.position.z > 2);
+        player.position = new Vector3(0, 0.7f, 0);
+        Run("wait 0.02");
+        Assert.False(locomotion.isGrounded);
     }
 
     [Fact]
@@ -89,7 +92,7 @@ public class GameTests
         Tutorial();
         Run("press W", "wait 1", "release W", "wait 0.5");
         Assert.Equal(Get("Player").transform.position, Get("Main Camera").transform.position);
-        Run("look 90 0", "look 0 0", "press W", "wait 1");
+        Run("look 90 20", "look 0 0", "press W", "wait 1");
         Assert.Equal(new Vector3(5, 0, 0), Of<Rigidbody>("Player").velocity);
     }
 
@@ -120,6 +123,15 @@ public class GameTests
         for (int hit = 0; hit < 3; hit++) Run("click", "touch Bullet(Clone) Enemy");
         Assert.Equal(0.25f, Of<Image>("EnemyHealthBar").fillAmount, 3);
         Run("click", "touch Bullet(Clone) Enemy");
+        Assert.False(Present("Enemy"));
+        Program.Start();
+        Tutorial();
+        Run("touch Player EnemyTrigger", "wait 1");
+        for (int hit = 0; hit < 3; hit++) Run("click", "touch Bullet(Clone) Enemy");
+        Run("click", "click");
+        Collider[] bullets = SceneManager.objects.Where(o => o.name == "Bullet(Clone)").Select(o => o.GetComponent<Collider>()).ToArray();
+        PlayerLoop.Frame(() => { foreach (Collider bullet in bullets) Get("Enemy").SendMessage("OnTriggerEnter", bullet); });
+        Run("wait 0.02");
         Assert.False(Present("Enemy"));
     }
 
