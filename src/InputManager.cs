@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class InputManager : MonoBehaviour
 {
-    PlayerControls playerContorls;
-    Playerlocomotion Playerlocomotion;
+    PlayerControls playerControls;
+    Playerlocomotion playerlocomotion;
     AnimatorManager animatorManager;
     public Vector2 movementInput;
     public Vector2 cameraInput;
@@ -22,30 +22,30 @@ public class InputManager : MonoBehaviour
     void Awake()
     {
         animatorManager = GetComponent<AnimatorManager>();
-        Playerlocomotion = GetComponent<Playerlocomotion>();
+        playerlocomotion = GetComponent<Playerlocomotion>();
     }
 
     private void OnEnable() {
         // Bindings are created once. Later OnEnable calls only re-enable them, so handlers are
         // never added twice.
-        if(playerContorls == null)
+        if(playerControls == null)
         {
-            playerContorls = new PlayerControls();
-            playerContorls.PlayerMovement.Movement.performed += i => movementInput = i.ReadValue<Vector2>();
-            playerContorls.PlayerMovement.Camera.performed += i => cameraInput = i.ReadValue<Vector2>();
+            playerControls = new PlayerControls();
+            playerControls.PlayerMovement.Movement.performed += i => movementInput = i.ReadValue<Vector2>();
+            playerControls.PlayerMovement.Camera.performed += i => cameraInput = i.ReadValue<Vector2>();
 
             // Performed and canceled together keep b_input true only while B is held.
-            playerContorls.PlayerActions.B.performed += i => b_input = true;
-             playerContorls.PlayerActions.B.canceled += i => b_input = false;
+            playerControls.PlayerActions.B.performed += i => b_input = true;
+             playerControls.PlayerActions.B.canceled += i => b_input = false;
 
               // Only ever set true here. It stays set until HandleJumpingInput consumes it.
-              playerContorls.PlayerActions.Jumping.performed += i => JumpingInput = true;
+              playerControls.PlayerActions.Jumping.performed += i => JumpingInput = true;
 
         }
-        playerContorls.Enable();
+        playerControls.Enable();
     }
     private void OnDisable(){
-        playerContorls.Disable();
+        playerControls.Disable();
     }
 
     public void HandleAllinputs(){
@@ -66,16 +66,16 @@ public class InputManager : MonoBehaviour
         // clamped to 1, and (0.3, 0) gives 0.3.
         moveAmount = Mathf.Clamp01(Mathf.Abs(horizontalInput) + Mathf.Abs(verticalnput));
 
-         animatorManager.UpdateAnimatorValues(0, moveAmount,Playerlocomotion.isSprinting);
+         animatorManager.UpdateAnimatorValues(0, moveAmount,playerlocomotion.isSprinting);
 
     }
 
     private void HandleSprintingInput(){
         // Sprinting needs B held and more than half stick deflection.
         if(b_input && moveAmount > 0.5f){
-            Playerlocomotion.isSprinting = true;
+            playerlocomotion.isSprinting = true;
         }else{
-            Playerlocomotion.isSprinting = false;
+            playerlocomotion.isSprinting = false;
         }
     }
 
@@ -84,7 +84,7 @@ public class InputManager : MonoBehaviour
             // Cleared before jumping so one press gives one jump.
             JumpingInput = false;
 
-            Playerlocomotion.HandleJumping();
+            playerlocomotion.HandleJumping();
         }
     }
 }

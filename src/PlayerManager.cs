@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerManager : MonoBehaviour
 {
   Animator animator;
-  InputManager InputManager;
+  InputManager inputManager;
   CameraManager cameraManager;
    Playerlocomotion playerlocomotion;
    
@@ -12,7 +12,7 @@ public class PlayerManager : MonoBehaviour
     void Awake()
     {
         animator = GetComponent<Animator>();
-        InputManager = GetComponent<InputManager>();
+        inputManager = GetComponent<InputManager>();
         cameraManager = FindObjectOfType<CameraManager>();
         playerlocomotion = GetComponent<Playerlocomotion>();
     }
@@ -21,7 +21,7 @@ public class PlayerManager : MonoBehaviour
     void Update()
     {
         // Input is read per frame, but physics movement uses it at the fixed step.
-        InputManager.HandleAllinputs();
+        inputManager.HandleAllinputs();
     }
 
     private void FixedUpdate() {

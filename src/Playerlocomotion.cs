@@ -8,7 +8,7 @@ public class Playerlocomotion : MonoBehaviour
 {
    PlayerManager playerManager;
     AnimatorManager animatorManager;
-    InputManager InputManager;
+    InputManager inputManager;
 
     Vector3 moveDirection;
     Transform cameraObject;
@@ -48,7 +48,7 @@ public class Playerlocomotion : MonoBehaviour
     {
         playerManager = GetComponent<PlayerManager>();
         animatorManager = GetComponent<AnimatorManager>();
-        InputManager = GetComponent<InputManager>();
+        inputManager = GetComponent<InputManager>();
         playerRigidbody = GetComponent<Rigidbody>();
 
         cameraObject = Camera.main.transform;
@@ -80,8 +80,8 @@ public class Playerlocomotion : MonoBehaviour
             return;
         }
        
-        moveDirection = cameraObject.forward * InputManager.verticalnput;
-        moveDirection += cameraObject.right * InputManager.horizontalInput;
+        moveDirection = cameraObject.forward * inputManager.verticalnput;
+        moveDirection += cameraObject.right * inputManager.horizontalInput;
         // Flattened so the camera pitch does not push the player into or off the ground.
         moveDirection.y = 0;
         moveDirection.Normalize();
@@ -93,7 +93,7 @@ public class Playerlocomotion : MonoBehaviour
 
        }else{
 
-        if(InputManager.moveAmount >= 0.5f)
+        if(inputManager.moveAmount >= 0.5f)
         {
             moveDirection = moveDirection * Runningspeed;
         }else{
@@ -117,8 +117,8 @@ public class Playerlocomotion : MonoBehaviour
         }
         Vector3 targetDirection = Vector3.zero;
 
-        targetDirection = cameraObject.forward * InputManager.verticalnput;
-        targetDirection += cameraObject.right * InputManager.horizontalInput;
+        targetDirection = cameraObject.forward * inputManager.verticalnput;
+        targetDirection += cameraObject.right * inputManager.horizontalInput;
         targetDirection.Normalize();
         targetDirection.y = 0;
 
