@@ -24,7 +24,7 @@ public class AnimatorManager : MonoBehaviour
     public void UpdateAnimatorValues(float horizontalMovement, float verticalMovement, bool isSprinting)
     {
         float snappedHorizontal;
-        float snappedVetical;
+        float snappedVertical;
 
         // Raw input snaps to 0.5 for walking and 1 for running in either direction; for example,
         // 0.3 becomes 0.5 and -0.8 becomes -1.
@@ -51,34 +51,34 @@ public class AnimatorManager : MonoBehaviour
 
         if(verticalMovement > 0 && verticalMovement < 0.55f)
         {
-            snappedVetical = 0.5f;
+            snappedVertical = 0.5f;
         }
         else if(verticalMovement >= 0.55f)
         {
-            snappedVetical = 1;
+            snappedVertical = 1;
         }
         else if(verticalMovement < 0 && verticalMovement > -0.55f)
         {
-            snappedVetical = -0.5f;
+            snappedVertical = -0.5f;
         }
         else if(verticalMovement <= -0.55f)
         {
-            snappedVetical = -1;
+            snappedVertical = -1;
         }
         else
         {
-            snappedVetical = 0;
+            snappedVertical = 0;
         }
 
         // Sprinting overrides the snapping: vertical becomes 2, above the run value, and
         // horizontal is passed through unsnapped.
         if (isSprinting)
         {
-            snappedVetical = 2;
+            snappedVertical = 2;
             snappedHorizontal = horizontalMovement;
         }
         // The 0.1 damp time eases each parameter toward its target instead of jumping to it.
         animator.SetFloat(horizontal, snappedHorizontal, 0.1f, Time.deltaTime);
-        animator.SetFloat(vertical, snappedVetical, 0.1f, Time.deltaTime);
+        animator.SetFloat(vertical, snappedVertical, 0.1f, Time.deltaTime);
     }
 }

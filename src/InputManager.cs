@@ -48,14 +48,14 @@ public class InputManager : MonoBehaviour
         playerControls.Disable();
     }
 
-    public void HandleAllinputs(){
-        HandleMOvementInput();
+    public void HandleAllInputs(){
+        HandleMovementInput();
         HandleSprintingInput();
         HandleJumpingInput();
 
     }
 
-    private void HandleMOvementInput(){
+    private void HandleMovementInput(){
         verticalnput =movementInput.y;
         horizontalInput = movementInput.x;
         

@@ -21,7 +21,7 @@ public class PlayerManager : MonoBehaviour
     void Update()
     {
         // Input is read per frame, but physics movement uses it at the fixed step.
-        inputManager.HandleAllinputs();
+        inputManager.HandleAllInputs();
     }
 
     private void FixedUpdate() {

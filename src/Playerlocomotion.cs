@@ -67,13 +67,13 @@ public class Playerlocomotion : MonoBehaviour
         if(isJumping){
             return;
         }
-        HandleMOvement();
+        HandleMovement();
         HandleRotation();
 
       
     }
 
-     void HandleMOvement()
+     void HandleMovement()
     {
 
         if(isJumping){
@@ -182,10 +182,10 @@ public class Playerlocomotion : MonoBehaviour
             // example, sqrt(-2 × -15 × 3) = sqrt(90) ≈ 9.49. gravitiyIntensity must stay negative
             // or the root is NaN.
             float jumpingVelocity = Mathf.Sqrt(-2 * gravitiyIntensity * jumpingHeight);
-    		Vector3 playerVelocitty = moveDirection;
+    		Vector3 playerVelocity = moveDirection;
     		// Keeps the current horizontal direction and replaces only the vertical speed.
-    		playerVelocitty.y = jumpingVelocity;
-     	playerRigidbody.velocity = playerVelocitty;
+    		playerVelocity.y = jumpingVelocity;
+     	playerRigidbody.velocity = playerVelocity;
 
             
 
