@@ -104,8 +104,7 @@ public class Playerlocomotion : MonoBehaviour
 
 
       
-        Vector3 movementVelocity = moveDirection;
-        playerRigidbody.velocity = movementVelocity;
+        playerRigidbody.velocity = moveDirection;
     }
 
 
@@ -115,9 +114,7 @@ public class Playerlocomotion : MonoBehaviour
          if(isJumping){
             return;
         }
-        Vector3 targetDirection = Vector3.zero;
-
-        targetDirection = cameraObject.forward * inputManager.verticalnput;
+        Vector3 targetDirection = cameraObject.forward * inputManager.verticalnput;
         targetDirection += cameraObject.right * inputManager.horizontalInput;
         targetDirection.Normalize();
         targetDirection.y = 0;
@@ -131,8 +128,7 @@ public class Playerlocomotion : MonoBehaviour
         Quaternion targetRotation = Quaternion.LookRotation(targetDirection);
         // Called from FixedUpdate, so deltaTime is the fixed step. For example, 15 × 0.02 = 0.3 of
         // the remaining angle per step.
-        Quaternion enemyTargetRotation = Quaternion.Slerp(transform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
-        transform.rotation = enemyTargetRotation;
+        transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 
     }
 
